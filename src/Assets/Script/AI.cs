@@ -40,8 +40,8 @@ public class AI : MonoBehaviour {
         {
             if (dirToMain.magnitude < 3)
             {
-                moveDirection = dirToMain;
                 transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dirToMain), 10.0f * deltaTime);
+                moveDirection = transform.InverseTransformDirection(dirToMain);
             }
             else
             {

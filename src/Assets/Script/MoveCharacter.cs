@@ -47,6 +47,10 @@ public class MoveCharacter : MonoBehaviour {
             anim.CrossFade("Walk", 1);
             moveDirection.y -= gravity;
         }
+        else
+        {
+            moveDirection = new Vector3(0, 0, 0);
+        }
 
         if (Input.GetKey(KeyCode.Space))
         {
