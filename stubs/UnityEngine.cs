@@ -25,7 +25,6 @@ public struct Quaternion
 	N.Quaternion q;
 	public static implicit operator Quaternion(N.Quaternion q) => new() { q = q };
 	const float Deg = MathF.PI / 180;
-	public static Quaternion identity => N.Quaternion.Identity;
 	internal Quaternion Inverse => N.Quaternion.Inverse(q);
 	// z, then x, then y, as Unity turns
 	public static Quaternion Euler(float x, float y, float z) => N.Quaternion.CreateFromYawPitchRoll(y * Deg, x * Deg, z * Deg);
@@ -114,7 +113,7 @@ public class Transform : Component
 {
 	public Transform parent;
 	public Vector3 localPosition;
-	public Quaternion localRotation = Quaternion.identity;
+	public Quaternion localRotation = N.Quaternion.Identity;
 	public Vector3 position
 	{
 		get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;

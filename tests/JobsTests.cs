@@ -10,8 +10,6 @@ public class JobsTests
 
 	public JobsTests()
 	{
-		Global.healthMain = 50;
-		Global.currentObjectives = 0;
 		Game.Load("Test2");
 		player = Game.player.transform;
 		enemy = Game.enemies[0].transform;
@@ -63,7 +61,9 @@ public class JobsTests
 	[Fact]
 	public void ScoreShowsHealth()
 	{
-		Global.healthMain = 49;
+		Global.healthMain = 0;
+		Play("");
+		Global.healthMain -= 1;
 		Play("");
 		Assert.Equal("PdV : 49", Gui_Score.newtext.text);
 	}
@@ -71,6 +71,7 @@ public class JobsTests
 	[Fact]
 	public void NoHealthLoadsGameOver()
 	{
+		Play("");
 		Global.healthMain = 0;
 		Play("");
 		Assert.Equal("GameOver", Application.levelToLoad);
@@ -92,8 +93,8 @@ public class JobsTests
 		wanderer.position = At(20, 0);
 		ahead.position = At(20, 2);
 		enemy.position = At(0, 2);
-		Play("");
-		Assert.Equal(0.1f, (wanderer.position - At(20, 0)).magnitude, 3);
+		Engine.Frame(0.01f);
+		Assert.Equal(0.01f, (wanderer.position - At(20, 0)).magnitude, 3);
 		Assert.Equal(-0.5f, wanderer.forward.z, 3);
 		Assert.True(ahead.forward.z > 0.9f);
 		Play("", 20);
@@ -123,6 +124,7 @@ public class JobsTests
 	public void MarkerShowsOnceTheObjectivesAreMet()
 	{
 		var marker = Game.end.transform.GetComponent<Renderer>();
+		Global.currentObjectives = 3;
 		Play("");
 		Assert.False(marker.enabled);
 		Global.currentObjectives = 3;

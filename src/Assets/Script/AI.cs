@@ -20,12 +20,12 @@ public class AI : MonoBehaviour {
         delayRotation = Random.Range(1, 6);
         newRotation = Random.Range(-360, 361);
         controller = GetComponent("CharacterController") as CharacterController;
-        deltaTime = Time.deltaTime;
         theScript = GetComponent<AI>();
     }
 
     // Update is called once per frame
     void Update() {
+        deltaTime = Time.deltaTime;
         if (health <= 0)
         {
             transform.Find("skeleton").GetComponent<Animation>().CrossFade("die", 1f);

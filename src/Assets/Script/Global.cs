@@ -7,7 +7,8 @@ public class Global : MonoBehaviour {
     public Renderer rend;
     // Use this for initialization
     void Start() {
-       
+        healthMain = 50;
+        currentObjectives = 0;
     }
 
     // Update is called once per frame
