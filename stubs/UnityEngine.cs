@@ -100,7 +100,6 @@ public class Component
 	public Transform transform => gameObject.transform;
 	public string name => gameObject.name;
 	public string tag => gameObject.tag;
-	public Component GetComponent(string type) => gameObject.components.Find(c => c.GetType().Name == type);
 	public T GetComponent<T>() where T : Component => gameObject.components.OfType<T>().FirstOrDefault();
 	public void SendMessage(string method, object value) => gameObject.components.ForEach(c => Engine.Call(c, method, value));
 	public static void Destroy(GameObject obj, float t) => obj.destroyAt = Time.fixedTime + t;

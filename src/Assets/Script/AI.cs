@@ -19,7 +19,7 @@ public class AI : MonoBehaviour {
     void Start() {
         delayRotation = Random.Range(1, 6);
         newRotation = Random.Range(-360, 361);
-        controller = GetComponent("CharacterController") as CharacterController;
+        controller = GetComponent<CharacterController>();
         theScript = GetComponent<AI>();
     }
 

@@ -18,7 +18,7 @@ public class MoveCharacter : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-		controller = GetComponent("CharacterController") as CharacterController;
+		controller = GetComponent<CharacterController>();
 		characterContent = transform.Find("Perso1");
 	}
 
