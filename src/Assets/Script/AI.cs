@@ -13,14 +13,12 @@ public class AI : MonoBehaviour {
     RaycastHit hit;
     private Vector3 dirToMain;
     bool fight;
-    AI theScript;
 
     // Use this for initialization
     void Start() {
         delayRotation = Random.Range(1, 6);
         newRotation = Random.Range(-360, 361);
         controller = GetComponent<CharacterController>();
-        theScript = GetComponent<AI>();
     }
 
     // Update is called once per frame
@@ -29,7 +27,7 @@ public class AI : MonoBehaviour {
         if (health <= 0)
         {
             transform.Find("skeleton").GetComponent<Animation>().CrossFade("die", 1f);
-            theScript.enabled = false;
+            enabled = false;
             Destroy(gameObject, 5f);
             Global.currentObjectives++;
             return;
