@@ -9,6 +9,7 @@ namespace UnityEngine;
 
 public record struct Vector3(float x, float y, float z)
 {
+	public static Vector3 zero => default;
 	public static Vector3 forward => new(0, 0, 1);
 	public float magnitude => vec.Length();
 	internal N.Vector3 vec => new(x, y, z);

@@ -63,7 +63,7 @@ public class AI : MonoBehaviour {
         if (dirToMain.magnitude < 0.7)
         {
             fight = true;
-            moveDirection = new Vector3(0, 0, 0);
+            moveDirection = Vector3.zero;
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(dirToMain), 10.0f * deltaTime);
         }
         else

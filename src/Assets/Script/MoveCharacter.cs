@@ -49,7 +49,7 @@ public class MoveCharacter : MonoBehaviour {
         }
         else
         {
-            moveDirection = new Vector3(0, 0, 0);
+            moveDirection = Vector3.zero;
         }
 
         if (Input.GetKey(KeyCode.Space))
