@@ -124,10 +124,10 @@ public class JobsTests
 	public void MarkerShowsOnceTheObjectivesAreMet()
 	{
 		var marker = Game.end.transform.GetComponent<Renderer>();
-		Global.currentObjectives = 3;
+		Global.currentObjectives = Global.objective;
 		Play("");
 		Assert.False(marker.enabled);
-		Global.currentObjectives = 3;
+		Global.currentObjectives = Global.objective;
 		Play("");
 		Assert.True(marker.enabled);
 	}
@@ -138,7 +138,7 @@ public class JobsTests
 		player.position = At(0, 20);
 		Play("");
 		Assert.Null(Application.levelToLoad);
-		Global.currentObjectives = 3;
+		Global.currentObjectives = Global.objective;
 		player.position = At(0, 0);
 		Play("");
 		player.position = At(0, 20);
