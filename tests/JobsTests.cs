@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A test a job of ../shared/JOBS.md, each on a fresh Test2 that the start builds
+// A test a job of the game, each on a fresh Test2 that the start builds
 public class JobsTests
 {
 	Transform player, enemy;
